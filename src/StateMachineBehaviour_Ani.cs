@@ -37,7 +37,7 @@ public class StateMachineBehaviour_Ani : MonoBehaviour, ITrackableEventHandler
 
     #endregion //PRIVATE_MEMBER_VARIABLES
 
-    #region UNTIY_MONOBEHAVIOUR_METHODS
+    #region UNITY_MONOBEHAVIOUR_METHODS
 
     void Start()
     {
@@ -130,7 +130,7 @@ public class StateMachineBehaviour_Ani : MonoBehaviour, ITrackableEventHandler
         RunStateMachine();
     }
 
-    #endregion //UNTIY_MONOBEHAVIOUR_METHODS
+    #endregion //UNITY_MONOBEHAVIOUR_METHODS
 
     private void DetectInput()
     {
