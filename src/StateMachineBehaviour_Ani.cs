@@ -231,11 +231,11 @@ public class StateMachineBehaviour_Ani : MonoBehaviour, ITrackableEventHandler
     {
         // The animation comes from the first child, which must exist and carry one.
         Animation ani = this.transform.GetChild(0).animation;
-        int count = Random.Range(0, ani.GetClipCount());
+        int chosen = Random.Range(0, ani.GetClipCount());
         int index = 0;
         foreach (AnimationState state in ani)
         {
-            if (index++ == count)
+            if (index++ == chosen)
             {
                 ani.Play(state.name);
                 break;
